@@ -20,10 +20,10 @@ namespace WelroNex.AppCore
 		public static bool shutDown = false;
 		public static bool bStartUp = false;
 		/// <summary>
-		/// Built once when the type first initializes. It ends in a backslash, so callers append
+		/// Built once when the type first initializes. It ends in a slash, so callers append
 		/// file names directly.
 		/// </summary>
-		public static string imgPath = Application.StartupPath + @"\ui\default\";
+		public static string imgPath = Application.StartupPath + "/ui/default/";
 
 		public static string Build
 		{

@@ -537,8 +537,8 @@ namespace WelroNex.Gui
                     Rectangle border = new Rectangle(1, 1, w, h);
                     g.DrawImage(bmpBkg, border, 0, 0, (float)w, (float)h, GraphicsUnit.Pixel, ia);
                 }
-                else if (aniHover != aniHoverMin) g.DrawImage(GaldeRioUtils.getAlphaImgSingle(bmpBkg, (byte)aniHover), 1, 1);
-                else g.DrawImage(GaldeRioUtils.getAlphaImgSingle(bmpBkg, (byte)aniDefault), 1, 1);
+                else if (aniHover != aniHoverMin) g.DrawImage(GaldeRioUtils.getAlphaImg(bmpBkg, (byte)aniHover), 1, 1);
+                else g.DrawImage(GaldeRioUtils.getAlphaImg(bmpBkg, (byte)aniDefault), 1, 1);
                 
                 bmpBkg.Dispose();
             }

@@ -31,5 +31,5 @@ namespace WelroNex.Gui {
   /// Holds the current mouse status during a dargdrop action
   /// </summary>
   public enum DragActionState {None,Move,Copy,Merge,Delete,Text};
-  public enum LABELDISPLAY {TEXT,NUMBER};
+  public enum LABELDISPLAY {TEXT,NUMBER,None};
 }

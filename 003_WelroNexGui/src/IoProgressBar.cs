@@ -333,7 +333,7 @@ namespace WelroNex.Gui
                 Pen penLine = new Pen(Color.FromArgb(180, 255, 255, 255));
                 g.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
 
-                if (LabelDisplay == LABELDISPLAY.STRING)
+                if (LabelDisplay == LABELDISPLAY.TEXT)
                     drawLines(LabelStrings, rBorderIn, brushLine, penLine, g);
 
                 if (LabelDisplay == LABELDISPLAY.NUMBER)
@@ -341,7 +341,7 @@ namespace WelroNex.Gui
                     // The tick count is sized from the width of the maximum's label, taken as the
                     // widest one.
                     int linecount = 0;
-                    if (LabelDisplay == LABELDISPLAY.STRING)
+                    if (LabelDisplay == LABELDISPLAY.TEXT)
                         linecount = LabelStrings.Length;
                     else
                         if (LabelDisplay == LABELDISPLAY.NUMBER)

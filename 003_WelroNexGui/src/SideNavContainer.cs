@@ -263,6 +263,24 @@ namespace WelroNex.Gui
             ctrl = tmpCtrl2;
         }
 
+        /// <summary>
+        /// Shows tmpCtrl, sliding over from the control shown before when there is one.
+        /// </summary>
+        public void loadControl(Control tmpCtrl)
+        {
+            if (ctrl == null || ctrl == tmpCtrl)
+            {
+                this.Controls.Clear();
+                this.Controls.Add(tmpCtrl);
+                tmpCtrl.Dock = DockStyle.Fill;
+                ctrl = tmpCtrl;
+            }
+            else
+            {
+                loadControl(ctrl, tmpCtrl, false, false);
+            }
+        }
+
         #endregion
 
         private void timerAni_Tick(object sender, EventArgs e)

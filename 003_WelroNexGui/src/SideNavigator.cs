@@ -22,6 +22,12 @@ namespace WelroNex.Gui
         public ArrayList modules = new ArrayList();
         private Control activeControl;
 
+        /// <summary>
+        /// The container of the hosting form's main area, where a module's main view is shown.
+        /// The host sets it, as IoSideControl.MainView is set.
+        /// </summary>
+        public SideNavContainer MainView;
+
 
         /// <summary>
         /// Any failure while loading plugins, such as a missing Plugins folder or no modules at

@@ -244,7 +244,7 @@ namespace WelroNex.TraceCore
 				h.Show();
 			}
 
-			if((bStartUp && IoTracePreferences.formMinStart==true) || IoTracePreferences.formMinAlways==true)
+			if((IoAppSettings.bStartUp && IoTracePreferences.formMinStart==true) || IoTracePreferences.formMinAlways==true)
 			{
 				setWindowState();
 
@@ -734,7 +734,7 @@ namespace WelroNex.TraceCore
 
 
 
-						gForm.DrawImageUnscaled(GaldeRioUtils.getAlphaImgSingle((Image)(imgConnect.Clone()),(byte)connAlpha),0,0);
+						gForm.DrawImageUnscaled(GaldeRioUtils.getAlphaImg((Image)(imgConnect.Clone()),(byte)connAlpha),0,0);
 					}
 					else
 					{

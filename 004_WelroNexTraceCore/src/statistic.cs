@@ -934,7 +934,7 @@ namespace WelroNex.TraceCore
                 for (int hour = 0; hour < 24; hour++)
                 {
                     DateTime hourStart = new DateTime(cd.Year, cd.Month, cd.Day, hour, 00, 00, 00);
-                    DateTime hourStop = new DateTime(cd.Year, cd.Month, cd.Day, hour, 59, 00, 00);
+                    DateTime hourStop = new DateTime(cd.Year, cd.Month, cd.Day, hour, 59, 59, 00);
 
                     int tmpDl = 0;
                     int tmpUp = 0;
@@ -947,7 +947,8 @@ namespace WelroNex.TraceCore
                             DateTime ts = new DateTime((long)tsData[i]);
 
                             // A sample counts only if its ticks are strictly between the start and
-                            // stop of the bucket.
+                            // stop of the bucket; each hour stops at hh:59:59, as days and months
+                            // stop at their last second.
                             if (ts.Ticks > hourStart.Ticks && ts.Ticks < hourStop.Ticks)
                             {
                                 tmpDl += (int)dlData[i];

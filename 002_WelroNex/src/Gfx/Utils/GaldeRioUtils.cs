@@ -419,6 +419,23 @@ namespace WelroNex.Gfx.Utils{
 		}
 		
 		/// <summary>
+		/// Slides bmp1 out to the left while bmp2 comes in from the right, in a new bitmap of
+		/// bmp1's size. aniPercent 0 shows only bmp1, 100 only bmp2.
+		/// </summary>
+		public static Bitmap getImgTransition(Bitmap bmp1, Bitmap bmp2, float aniPercent){
+			
+			Bitmap   bmpTmp = new Bitmap(bmp1.Width, bmp1.Height, PixelFormat.Format32bppArgb);
+			int      x      = (int)(bmp1.Width*aniPercent/100);
+			Graphics g      = Graphics.FromImage(bmpTmp);
+			
+				g.DrawImage(bmp1, -x, 0, bmp1.Width, bmp1.Height);
+				g.DrawImage(bmp2, bmp1.Width-x, 0, bmp2.Width, bmp2.Height);
+			
+			g.Dispose();
+			return bmpTmp;
+		}
+		
+		/// <summary>
 		/// Moves each channel toward the pixel's grey mean: out = (c*sat + gray*(100-sat))/100.
 		/// With value 100 the colours are kept; with 0 the result is grey. For example, RGB
 		/// 200,100,0 has gray 100, and value 50 gives 150,100,50.

@@ -666,6 +666,8 @@ namespace WelroNex.Gfx.Utils{
 					pxlDataPool[y].Red   = (byte)(c1.R+(tmpR/(height-1))*y);
 					pxlDataPool[y].Green = (byte)(c1.G+(tmpG/(height-1))*y);
 					pxlDataPool[y].Blue  = (byte)(c1.B+(tmpB/(height-1))*y);
+					// Opaque: GDI+ drops the fourth byte of 32bppRgb, libgdiplus keeps it as alpha.
+					pxlDataPool[y].Alpha = 255;
 				}
 				
 				

@@ -839,16 +839,20 @@ namespace WelroNex.TraceCore
                     // skipped, and negative amounts are stored as 0.
                     split = line.Split('d');
                     split2 = split.GetValue(1).ToString().Split('u');
-                    tsData.Add(Convert.ToInt64(split.GetValue(0)));
+                    long tsTemp = Convert.ToInt64(split.GetValue(0));
 
                     temp = Convert.ToInt32(split2.GetValue(0));
                     if (temp < 0)
                         temp = 0;
-                    dlData.Add(temp);
+                    int dlTemp = temp;
 
                     temp = Convert.ToInt32(split2.GetValue(1));
                     if (temp < 0)
                         temp = 0;
+
+                    // Added only once the whole line has parsed, so the three lists stay aligned.
+                    tsData.Add(tsTemp);
+                    dlData.Add(dlTemp);
                     upData.Add(temp);
 
                 }

@@ -114,6 +114,8 @@ namespace WelroNex.Gui {
     protected override void OnPaintBackground(System.Windows.Forms.PaintEventArgs e) {
       e.Graphics.Clear(Color.White);
     }
+    // The drag window is disabled, and Mono ignores WM_CLOSE for a disabled form, so it is
+    // disposed rather than closed.
     private void DragItem_QueryContinueDrag(object sender, System.Windows.Forms.QueryContinueDragEventArgs e) {
 
       if (e.Action==DragAction.Cancel){
@@ -121,13 +123,13 @@ namespace WelroNex.Gui {
         if (dragEnded!=null)
           dragEnded(this,null);
         if(linkControl!=null)
-          Close();
+          Dispose();
       }
       if (e.Action==DragAction.Drop){
         System.Console.WriteLine("drop di");
         if (dragEnded!=null)
           dragEnded(this,null);
-        Close();
+        Dispose();
       }
     }
     public void doDrag(object dragObj){

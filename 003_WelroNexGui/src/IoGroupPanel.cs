@@ -56,6 +56,20 @@ namespace WelroNex.Gui
             Height = height;
         }
 
+        /// <summary>
+        /// The items belong to the IoObjectList, which disposes them itself (Clear, Remove) and
+        /// puts them into new group panels when it rebuilds, so they are let go first.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                while (Controls.Count > 1)
+                    Controls.RemoveAt(1);
+            }
+            base.Dispose(disposing);
+        }
+
         private void ioButton1_Click(object sender, EventArgs e)
         {
             Expanded = !expanded;

@@ -92,6 +92,9 @@ var typeFace = SystemInformation.MenuFont;
 			// Shortcut hints are drawn 85 pixels to the right of the item's left edge, in small
 			// red text.
 			if (selected && Enabled) { e.Graphics.DrawString(task, font, brushFontSel, 0, 2); if (key.Length > 0) { e.Graphics.DrawString(key, fontRed, brushFontRed, 85, 2); /* painte alt key text */ } }
+			// The drawing below is placed by Bounds, which is relative to the menu, so the origin
+			// moves to the menu's corner.
+			e.Graphics.TranslateTransform(-this.Bounds.Left, -this.Bounds.Top);
 			// A selected item skips the background fill unless its text is a single space.
 			if (selected && Text != " ") ;
 			else if (bg != null) e.Graphics.FillRectangle(bg, this.Bounds);

@@ -71,6 +71,11 @@ public class LibraryTests
 		network.ioButton1.performClick();
 		Assert.True(network.Expanded);
 		Assert.Equal(expanded, network.Height);
+
+		// A rebuild puts the same items into new group panels.
+		list.refresh();
+		Assert.False(list.items[0].IsDisposed);
+		Assert.Same(list.Controls[0].Controls[0], list.items[1].Parent);
 	}
 
 	[Fact]

@@ -8,7 +8,8 @@
  * memory DC into it with libgdiplus, each frame replacing the last. There is no compositor here:
  * per-pixel alpha and the constant opacity are not blended with what lies behind the window.
  * Bitmaps and icons are the libgdiplus GpBitmap handles that Mono's GetHbitmap and GetHicon return,
- * so DeleteObject and DestroyIcon free them.
+ * so DeleteObject and DestroyIcon free them. Mono's Icon.FromHandle copies the bitmap behind the
+ * handle, so destroying the handle right after it, as IoTraceForm does, leaves the icon intact.
  */
 #include <stdlib.h>
 #include <pthread.h>

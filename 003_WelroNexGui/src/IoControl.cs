@@ -914,6 +914,7 @@ namespace WelroNex.Gui
                 {
                     Console.WriteLine("drag begin: ");
                     IoGlobalItems.dragItem = new IoDragItem();
+                    IoGlobalItems.dragItem.linkControl = this;
                     IoGlobalItems.dragItem.Location = Control.MousePosition;
                     IoGlobalItems.dragItem.Show();
                     IoGlobalItems.dragItem.TopMost = true;

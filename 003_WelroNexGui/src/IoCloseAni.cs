@@ -85,6 +85,7 @@ namespace WelroNex.Gui
                     bmpOrig.Dispose();
                 if(g != null)
                     g.Dispose();
+                timer1.Dispose();
                 this.Close();
             }
 
@@ -116,7 +117,9 @@ namespace WelroNex.Gui
                 Water(bitmap, (short)nWave, aa);
 
                 if (quality != 1) {
-                    bitmap = new Bitmap(bitmap, bmpOrig.Width, bmpOrig.Height);
+                    Bitmap reduced = bitmap;
+                    bitmap = new Bitmap(reduced, bmpOrig.Width, bmpOrig.Height);
+                    reduced.Dispose();
                 }
 
                 // Integer division happens first: with dur 20, 255/20 is 12, so ia 10 gives an
@@ -254,6 +257,7 @@ namespace WelroNex.Gui
  
 			b.UnlockBits( bmData );
 			bSrc.UnlockBits( bmSrc );
+			bSrc.Dispose();
 			return true;
 		}
  
@@ -347,6 +351,7 @@ namespace WelroNex.Gui
  
 			b.UnlockBits( bmData );
 			bSrc.UnlockBits( bmSrc );
+			bSrc.Dispose();
 			return true;
 		}
 

@@ -178,6 +178,7 @@ namespace WelroNex.Gui
             {
                 ia.Dispose();
             }
+            GaldeRioUtils.timer.Tick -= new EventHandler(timer_Tick);
 
             if (disposing && components != null) 
             {
@@ -399,6 +400,7 @@ namespace WelroNex.Gui
               g.FillRectangle(pthGrBrushM, new Rectangle(0, h-2, w, h-1));
             path.Dispose();
             pthGrBrushM.Dispose();
+            g.Dispose();
 
             return bmp;
         }
@@ -482,7 +484,7 @@ namespace WelroNex.Gui
                 float a = (float)aniHover;
 
                     // Hover Animation
-                    if (a > 2)
+                    if (a > 2 || isDefault)
                     {
                         // When hover has faded fully, the default pulse value drives the alpha
                         // instead. This lets a default control keep pulsing while the pointer is
@@ -584,7 +586,7 @@ namespace WelroNex.Gui
             // The text bitmap is cached and only rebuilt when the label or size has changed. With
             // textEffects off, createText draws straight onto g and returns null, so this branch
             // runs on every surface.
-            if (needRedrawText || bmpText == null)
+            if (needRedrawText || bmpText == null || label != labelOld)
             {
                 if (bmpText != null) { bmpText.Dispose(); }
                 
@@ -626,8 +628,8 @@ namespace WelroNex.Gui
                 if(imgh<2){ imgh =2;}
                 g.DrawImage(image, 2, 2, imgh, imgh); }
 
-            // A label assigned straight to the public field bypasses the Label setter. It is
-            // detected here, so the text is redrawn on the next surface.
+            // A label assigned straight to the public field bypasses the Label setter. The text
+            // above is rebuilt while it differs from labelOld, which follows it here.
             if(label!=labelOld)
             {
                 needRedrawText = true;
@@ -643,7 +645,8 @@ namespace WelroNex.Gui
           // finished surface.
           if (!Enabled)
           {
-              g.FillRectangle(new SolidBrush(Color.FromArgb(100, GaldeRioPreferences.colorFormBkg)), 0,0,Width,Height);
+              using (SolidBrush dim = new SolidBrush(Color.FromArgb(100, GaldeRioPreferences.colorFormBkg)))
+                  g.FillRectangle(dim, 0,0,Width,Height);
           }
               g.Dispose();
               brushLabel.Dispose();
@@ -690,6 +693,7 @@ namespace WelroNex.Gui
                     posX = 1;
                     posY = 2;
 
+                    shadowBrush.Dispose();
                     shadowBrush = new SolidBrush(colorOutline);
                     g.DrawString(label, FontDefault(), shadowBrush, posX - 1, posY);
                     g.DrawString(label, FontDefault(), shadowBrush, posX, posY - 1);
@@ -762,6 +766,7 @@ namespace WelroNex.Gui
                 needRedrawBkg = true;
                 redraw();
             }
+            base.OnMouseDown(e);
         }
 
         protected override void OnClick(EventArgs e)

@@ -100,9 +100,11 @@ namespace WelroNex.Gui {
         }
         e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
         e.Graphics.TextContrast=0;
+        using (SolidBrush labelBrush=new SolidBrush(GaldeRioPreferences.colorBkg))
+          e.Graphics.FillRectangle(labelBrush,BackgroundImage.Width-1,0,Width-BackgroundImage.Width,15);
+        using (Pen labelPen=new Pen(GaldeRioPreferences.colorBase))
+          e.Graphics.DrawRectangle(labelPen,BackgroundImage.Width-1,0,Width-BackgroundImage.Width,15);
         e.Graphics.DrawString(actionText,GaldeRioPreferences.fontSliderValue,actionBrush,BackgroundImage.Width,2);
-        e.Graphics.FillRectangle(new SolidBrush(GaldeRioPreferences.colorBkg),BackgroundImage.Width-1,0,Width-BackgroundImage.Width,15);
-        e.Graphics.DrawRectangle(new Pen(GaldeRioPreferences.colorBase),BackgroundImage.Width-1,0,Width-BackgroundImage.Width,15);
       }else{
         if (BackgroundImage.Width!=curWidth){
           Size=new Size(BackgroundImage.Width,BackgroundImage.Height);

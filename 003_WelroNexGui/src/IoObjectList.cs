@@ -143,8 +143,8 @@ namespace WelroNex.Gui
         }
 
         /// <summary>
-        /// Disposes every item before emptying the list, but does not rebuild the panel or clear
-        /// selectedControls.
+        /// Disposes every item before emptying the list and the selection, but does not rebuild the
+        /// panel.
         /// </summary>
         public void Clear()
         {
@@ -153,13 +153,14 @@ namespace WelroNex.Gui
                 items[i].Dispose();
             }
             items.Clear();
+            selectedControls.Clear();
         }
 
         public void Remove(IoControl obj)
         {
-            // Disposes the removed control and rebuilds the list; a control that was selected
-            // stays in selectedControls.
+            // Disposes the removed control, drops it from the selection and rebuilds the list.
             items.Remove(obj);
+            selectedControls.Remove(obj);
             obj.Dispose();
             OnDataChanged(items);
         }
@@ -197,7 +198,8 @@ namespace WelroNex.Gui
         {
 
             { //CLEAR EXISTING
-                for (int i = 0; i < pContent.Controls.Count; i++)
+                // Disposing a panel removes it from pContent, so the panels are taken from the end.
+                for (int i = pContent.Controls.Count - 1; i >= 0; i--)
                 {
                     pContent.Controls[i].Dispose();
                 }
@@ -236,23 +238,24 @@ namespace WelroNex.Gui
                         //CALC LOCATION
                         int x = 0;
                         int y = 0;
-                        // Group panels are found by position, so this relies on each new group
-                        // being appended as the last child of pContent.
-                        for (int c = 0; c < pContent.Controls[groups.Count - 1].Controls.Count; c++)
+                        // Group panels are found by position: the item's group has the same index in
+                        // groups as its panel has in pContent.
+                        int groupIndex = groups.IndexOf(obj[i].GroupId);
+                        for (int c = 0; c < pContent.Controls[groupIndex].Controls.Count; c++)
                         {
                             // Walks the items already in the group: each new row adds the previous
-                            // item's height minus 1 so borders overlap; other columns sit at one
-                            // column width minus 1.
+                            // item's height minus 1 so borders overlap; other columns sit at their
+                            // number of column widths minus 1.
                             if (c % columns == 0)
                             {
-                                y += pContent.Controls[groups.Count - 1].Controls[c].Height;
+                                y += pContent.Controls[groupIndex].Controls[c].Height;
                                 y -= 1;
                                 x = 0;
                                 obj[i].Anchor = (AnchorStyles.Top | AnchorStyles.Left);
                             }
                             else
                             {
-                                x = pContent.Width / columns;
+                                x = (c % columns) * (pContent.Width / columns);
                                 x -= 1;
                             }
                         }
@@ -260,7 +263,7 @@ namespace WelroNex.Gui
 
 
                         //ADD ITEM TO GROUP
-                        pContent.Controls[groups.Count - 1].Controls.Add(obj[i]);
+                        pContent.Controls[groupIndex].Controls.Add(obj[i]);
                     }
 
                     //AND RESIZE GROUPS / PANELS

@@ -46,17 +46,17 @@ namespace WelroNex.Gui
             set
             {
                 bool hasChanged = false;
-                if (valueTo != value)
-                    hasChanged = true;
-
                 if (value > maximum)
                     value = maximum;
                 if (value < minimum)
                     value = minimum;
 
+                if (valueTo != value)
+                    hasChanged = true;
+
                 valueTo = value;
-                // The change test compares the value as passed in, before clamping. The event is
-                // raised with null event args.
+                // The change test compares the clamped value. The event is raised with null event
+                // args.
                 if (hasChanged && OnDataChanged != null)
                     OnDataChanged(this, null);
 
@@ -293,7 +293,8 @@ namespace WelroNex.Gui
 
 
             // Draw Progress
-            if ((int)valueCur > 0 && rBorderIn.Height > 3)
+            // The track bar picker is drawn at every value, the lowest included.
+            if (((int)valueCur > 0 || trackBar) && rBorderIn.Height > 3)
                 if (trackBar)
                 {
                     // valueCur is a pixel offset, and the 6-pixel picker is centred on it, hence
@@ -352,7 +353,7 @@ namespace WelroNex.Gui
                     {
                         // Tick values are evenly spaced, so range 0–100 with five lines gives 0,
                         // 25, 50, 75, 100.
-                        lines[i] = minimum + (maximum - minimum) / (linecount - 1) * i;
+                        lines[i] = minimum + (maximum - minimum) / Math.Max(1, linecount - 1) * i;
                     }
                     drawLines(lines, rBorderIn, brushLine, penLine, g);
                 }
@@ -391,7 +392,8 @@ namespace WelroNex.Gui
                     // Labels and ticks sit 3 pixels below the inner rectangle's height, inside the
                     // space the ruler reserves.
                     textSize.Height = rBorderIn.Height + 3;
-                    float x = ((Width) * ((float)i / (lines.Length - 1)) + borderIn);
+                    // Ticks span the inner width that values are mapped to.
+                    float x = ((Width - borderIn * 2) * ((float)i / Math.Max(1, lines.Length - 1)) + borderIn);
                     indentation = (indentation == true) ? false : true;
                     g.DrawString(line, GaldeRioPreferences.fontSliderLabel, b, x + calcTextAlign(i, lines, textSize.Width), textSize.Height);
 
@@ -406,15 +408,15 @@ namespace WelroNex.Gui
         }
 
         /// <summary>
-        /// The first label starts at its tick, the last ends at the right border, and the rest are
-        /// centred on their ticks.
+        /// The first label starts at its tick, the last ends at its tick on the inner right border,
+        /// and the rest are centred on their ticks.
         /// </summary>
         private float calcTextAlign(int i, String[] lines, float w)
         {
             if (i == 0)
                 return 0;
             if (i == lines.Length - 1)
-                return (w * -1) - borderIn;
+                return w * -1;
             return (w / 2) * -1;
         }
 
@@ -465,7 +467,7 @@ namespace WelroNex.Gui
 
         /// <summary>
         /// Positions inside the left or right border clamp to the range ends. Otherwise, with the
-        /// same numbers as above, 72 maps back to 50.
+        /// same numbers as above, 75 (72 past the left border) maps back to 50.
         /// </summary>
         private float calculatePosToValue(float pos)
         {
@@ -474,7 +476,7 @@ namespace WelroNex.Gui
             if (pos > Width - borderIn)
                 return maximum;
 
-            float x = pos / ((Width - borderIn * 2)) * 100;
+            float x = (pos - borderIn) / ((Width - borderIn * 2)) * 100;
             float y = ((maximum - minimum) * x / 100) + minimum;
             // Snap rounds to whole values, not to ruler ticks.
             if (snap)

@@ -62,6 +62,7 @@ namespace WelroNex.Gui
 			{
 				if(components != null)
 					components.Dispose();
+				timer.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -272,8 +273,8 @@ namespace WelroNex.Gui
 
 		/// <summary>
 		/// Shared by every splash instance. While one SetBitmap call is running, redraws requested
-		/// through Status, Image or O are skipped rather than queued. If SetBitmap throws, the flag
-		/// stays false and later redraws are skipped too.
+		/// through Status, Image or O are skipped rather than queued. A missing image or one
+		/// without an alpha channel ends the call as well, so later redraws still run.
 		/// </summary>
 		static bool rndFinished = true;
 		
@@ -305,6 +306,7 @@ namespace WelroNex.Gui
 
 				if (bitmap.PixelFormat != System.Drawing.Imaging.PixelFormat.Format32bppArgb)
 				{
+					rndFinished=true;
 					throw new System.ApplicationException("The bitmap must be 32ppp with alpha-channel.");
 				}
 
@@ -360,6 +362,7 @@ namespace WelroNex.Gui
 
 				return;
 			}
+			rndFinished=true;
 			System.Console.WriteLine("NO SPLASH IMAGE");
 		}
 

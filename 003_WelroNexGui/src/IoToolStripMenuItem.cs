@@ -114,6 +114,7 @@ var typeFace = SystemInformation.MenuFont;
 			}
 
 			if (image != null) e.Graphics.DrawImage(image, this.Bounds.Left + 4, this.Bounds.Top + 2, 14, 14);
+			if (bg != null) bg.Dispose();
 		}
 	}
 }

@@ -253,6 +253,7 @@ namespace WelroNex.Gui
             //Cleanup
             btmpBitmap.Dispose();
             toptmpBitmap.Dispose();
+            graphicsPanel.Dispose();
 
             //Starting
             aniLocX = 0;

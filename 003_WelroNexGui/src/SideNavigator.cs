@@ -165,8 +165,9 @@ namespace WelroNex.Gui
                 pBtns.Controls.Add(t);
             }
 
-            // Needs at least one module, or this index throws. The Home module is shown first.
-            // Without one nothing is loaded, yet the first module's nav still becomes active.
+            // Needs at least one module, or this index throws. The Home module is shown first and
+            // its nav becomes active. Without one nothing is loaded, yet the first module's nav
+            // still becomes active.
             activeControl = ((ModulItem)modules[0]).navCtrl;
             for (int i = 0; i < modules.Count; i++)
             {
@@ -174,6 +175,7 @@ namespace WelroNex.Gui
                 {
                     sideNavContainer1.loadControl(activeControl, ((ModulItem)modules[i]).navCtrl, false, false);
                     MainView.loadControl(((ModulItem)modules[i]).mainCtrl);
+                    activeControl = ((ModulItem)modules[i]).navCtrl;
                     return;
                 }
             }

@@ -1,4 +1,6 @@
 using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 using WelroNex.AppCore;
 using WelroNex.Gfx.Utils;
@@ -47,6 +49,30 @@ public class LibraryTests
 	}
 
 	[Fact]
+	public void SmoothWithAlphaFiltersEachChannelOnItsOwn()
+	{
+		// With weight 0 the centre becomes the mean of its eight neighbours, alpha included.
+		Bitmap bmp = Filled(Color.FromArgb(10, 20, 30), 3, 3);
+		bmp.SetPixel(1, 1, Color.Transparent);
+
+		Assert.True(GaldeRioUtils.Smooth(bmp, 0, true));
+
+		Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), bmp.GetPixel(1, 1).ToArgb());
+	}
+
+	[Fact]
+	public void ResaturateKeepsEveryRowOnItsOwnPixels()
+	{
+		// Three 24-bit pixels take 9 bytes, and each row is padded to 12.
+		Bitmap bmp = Filled(Color.FromArgb(200, 100, 0), 3, 2);
+
+		Bitmap result = (Bitmap)GaldeRioUtils.getReSurateImg(bmp, 50);
+
+		Assert.Equal(Color.FromArgb(150, 100, 50).ToArgb(), result.GetPixel(0, 1).ToArgb());
+		Assert.Equal(Color.FromArgb(150, 100, 50).ToArgb(), result.GetPixel(2, 1).ToArgb());
+	}
+
+	[Fact]
 	public void ObjectListGroupsCollapseToTheirHeader()
 	{
 		IoObjectList list = new IoObjectList();
@@ -72,10 +98,32 @@ public class LibraryTests
 		Assert.True(network.Expanded);
 		Assert.Equal(expanded, network.Height);
 
-		// A rebuild puts the same items into new group panels.
+		// A rebuild puts the same items into new group panels and disposes every old one.
 		list.refresh();
 		Assert.False(list.items[0].IsDisposed);
 		Assert.Same(list.Controls[0].Controls[0], list.items[1].Parent);
+		Assert.True(network.IsDisposed);
+		Assert.True(system.IsDisposed);
+	}
+
+	[Fact]
+	public void ObjectListPlacesEachItemInItsGroupAndColumn()
+	{
+		IoObjectList list = new IoObjectList();
+		list.Columns = 3;
+		foreach (string group in new[] { "Network", "System", "Network", "Network" })
+		{
+			IoRowItem row = new IoRowItem();
+			row.GroupId = group;
+			list.Add(row);
+		}
+		list.refresh();
+
+		int column = list.Controls[0].Width / 3;
+		Assert.Same(list.Controls[0].Controls[0], list.items[2].Parent);
+		Assert.Equal(column - 1, list.items[2].Left);
+		Assert.Equal(2 * column - 1, list.items[3].Left);
+		Assert.Equal(list.items[0].Top, list.items[3].Top);
 	}
 
 	[Fact]
@@ -95,6 +143,57 @@ public class LibraryTests
 		Assert.Equal(0, list.GetSelectedIndex());
 		Assert.True(list.items[0].Selected);
 		Assert.False(list.items[1].Selected);
+
+		list.Remove(list.items[0]);
+		Assert.Equal(-1, list.GetSelectedIndex());
+	}
+
+	[Fact]
+	public void ControlReportsPressesAndStopsAnimatingOnceDisposed()
+	{
+		IoButton button = new IoButton();
+		int presses = 0;
+		button.MouseDown += delegate { presses++; };
+		typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+			.Invoke(button, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+		Assert.Equal(1, presses);
+
+		// A hover glow fades on the shared timer's ticks, but not on a disposed control.
+		button.Dispose();
+		button.aniHover = 255;
+		TestHome.PumpUntil(() => false, 1);
+		Assert.Equal(255, button.aniHover);
+	}
+
+	[Fact]
+	public void TrackBarShowsItsPickerAtTheLowestValue()
+	{
+		IoProgressBar bar = new IoProgressBar();
+		bar.Size = new Size(100, 20);
+		bar.TrackBar = true;
+		bar.Value = bar.Minimum;
+		// The picker slides to the new value on the shared timer's ticks.
+		TestHome.PumpUntil(() => false, 1);
+		Bitmap shown = new Bitmap(100, 20);
+		using (Graphics g = Graphics.FromImage(shown))
+			typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(bar, new object[] { new PaintEventArgs(g, new Rectangle(0, 0, 100, 20)) });
+
+		// The background is the same across the width; the picker is centred on the inner left
+		// border.
+		Assert.NotEqual(shown.GetPixel(50, 14), shown.GetPixel(2, 14));
+	}
+
+	[Fact]
+	public void CloseAnimationStopsCountingOnceItsWindowIsGone()
+	{
+		IoCloseAni ani = new IoCloseAni(Filled(Color.Red, 20, 20), new Point(50, 50));
+		Assert.True(TestHome.PumpUntil(() => ani.IsDisposed, 5));
+
+		FieldInfo countdown = typeof(IoCloseAni).GetField("ia", BindingFlags.NonPublic | BindingFlags.Instance);
+		int left = (int)countdown.GetValue(ani);
+		TestHome.PumpUntil(() => false, 1);
+		Assert.Equal(left, (int)countdown.GetValue(ani));
 	}
 
 	[Fact]

@@ -27,7 +27,7 @@ namespace WelroNex.Gfx.Colors
             {
                 //This property must be between [0,360)
                 //it wraps around
-                h = Math.Abs(value) % 360;
+                h = (value % 360 + 360) % 360;
 
             }
         }

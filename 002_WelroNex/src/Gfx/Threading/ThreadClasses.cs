@@ -29,8 +29,7 @@ namespace WelroNex.Gfx.Threading
         /// </summary>
         public virtual void render()
         {
-            // This base check only gates the base method itself; derived render() overrides keep
-            // running after it returns.
+            // Derived render() overrides make this check themselves before rendering.
             if (!checkRenderNext()) { return; }
         }
         /// <summary>
@@ -80,7 +79,7 @@ namespace WelroNex.Gfx.Threading
 
         public override void render()
         {
-            base.render();
+            if (!checkRenderNext()) { return; }
             // Nothing is rendered, and the counter is not advanced, until both images are set.
             if (bmp1 != null && bmp2 != null)
             {
@@ -112,7 +111,7 @@ namespace WelroNex.Gfx.Threading
 
         public override void render()
         {
-            base.render();
+            if (!checkRenderNext()) { return; }
             doBeforeRender();
             // Two pixels are taken off the width before the glass face is built.
             Gfx.Utils.GaldeRioUtils.createGlassFace(color, w - 2, h);

@@ -460,8 +460,11 @@ namespace WelroNex.Gfx.Utils{
 				uint satInv = (uint)(100-sat);
 				
 				
-				for (int y = 0; y < bmpTmp.Width; y++) {
-						for (int x = 0; x < bmpTmp.Height; x++) {
+				for (int y = 0; y < bmpTmp.Height; y++) {
+						// Rows are padded to the stride, so each row starts from its own address.
+						pPixel = (PixelData*)((byte*)bmpData.Scan0 + y * bmpData.Stride);
+						i = 0;
+						for (int x = 0; x < bmpTmp.Width; x++) {
 							pxlData = pPixel[i];
 							gray    = (pxlData.Red+pxlData.Green+pxlData.Blue)/3;
 							
@@ -521,6 +524,7 @@ namespace WelroNex.Gfx.Utils{
 				// The texture is as tall as the fill, so it repeats only horizontally.
 				temp.FillRectangle(brush,new Rectangle(0,0,w,h));
 			temp.Dispose();
+			brush.Dispose();
 			
 			
 			return bitmap;
@@ -956,12 +960,14 @@ namespace WelroNex.Gfx.Utils{
 		      
 		  b.UnlockBits(bmData);  
 		  bSrc.UnlockBits(bmSrc);  
+		  bSrc.Dispose();
 		  
 		  return true;  
 		}
 		
 		/// <summary>
-		/// Same kernel loop over a 32bppArgb lock, with 4 bytes per pixel.
+		/// Same kernel loop over a 32bppArgb lock, with 4 bytes per pixel; the alpha channel is
+		/// filtered as well, so a shadow drawn on a transparent bitmap is softened.
 		/// </summary>
 		public static unsafe bool Conv3x3Alpha(Bitmap b, ConvMatrix m) {
 		  // Avoid divide by zero errors  
@@ -993,48 +999,62 @@ namespace WelroNex.Gfx.Utils{
 		    for (int y=0; y < nHeight; ++y) {  
 		      for (int x=0; x < nWidth; ++x ) {  
 		        nPixel = ( ( ( (pSrc[2]) * m.TopLeft)      + 
-		             ( (pSrc[5]) * m.TopMid)     + 
-		             ( (pSrc[8]) *m.TopRight)    + 
+		             ( (pSrc[6]) * m.TopMid)     + 
+		             ( (pSrc[10]) *m.TopRight)    + 
 		             ( (pSrc[2 + stride])* m.MidLeft)    + 
-		             ( (pSrc[5 + stride]) * m.Pixel)   + 
-		             ( (pSrc[8 + stride]) * m.MidRight)   + 
+		             ( (pSrc[6 + stride]) * m.Pixel)   + 
+		             ( (pSrc[10 + stride]) * m.MidRight)   + 
 		             ( (pSrc[2 + stride2]) * m.BottomLeft) + 
-		             ( (pSrc[5 + stride2]) * m.BottomMid)   + 
-		             ( (pSrc[8 + stride2]) * m.BottomRight)) / m.Factor) + m.Offset;  
+		             ( (pSrc[6 + stride2]) * m.BottomMid)   + 
+		             ( (pSrc[10 + stride2]) * m.BottomRight)) / m.Factor) + m.Offset;  
 		           
 		                 if (nPixel<0) nPixel=0;  
 		                 if (nPixel>255) nPixel=255;  
-		                p[5 + stride]=(byte)nPixel;  
+		                p[6 + stride]=(byte)nPixel;  
 		               
 		               
 		               nPixel = ( ( ( (pSrc[1]) * m.TopLeft)      + 
-		             ( (pSrc[4]) * m.TopMid)     + 
-		             ( (pSrc[7]) *m.TopRight)    + 
+		             ( (pSrc[5]) * m.TopMid)     + 
+		             ( (pSrc[9]) *m.TopRight)    + 
 		             ( (pSrc[1 + stride])* m.MidLeft)    + 
-		             ( (pSrc[4 + stride]) * m.Pixel)   + 
-		             ( (pSrc[7 + stride]) * m.MidRight)   + 
+		             ( (pSrc[5 + stride]) * m.Pixel)   + 
+		             ( (pSrc[9 + stride]) * m.MidRight)   + 
 		             ( (pSrc[1 + stride2]) * m.BottomLeft) + 
+		             ( (pSrc[5 + stride2]) * m.BottomMid)   + 
+		             ( (pSrc[9 + stride2]) * m.BottomRight)) / m.Factor) + m.Offset;  
+		                 
+		                 if (nPixel<0) nPixel=0;  
+		                 if (nPixel>255) nPixel=255;  
+		                p[5+stride]=(byte)nPixel;  
+		               
+		               
+		               nPixel = ( (pSrc[0]  * m.TopLeft)      + 
+		             ( (pSrc[4]) * m.TopMid)     + 
+		             ( (pSrc[8]) *m.TopRight)    + 
+		             ( (pSrc[0 + stride])* m.MidLeft)    + 
+		             ( (pSrc[4 + stride]) * m.Pixel)   + 
+		             ( (pSrc[8 + stride]) * m.MidRight)   + 
+		             ( (pSrc[0 + stride2]) * m.BottomLeft) + 
 		             ( (pSrc[4 + stride2]) * m.BottomMid)   + 
-		             ( (pSrc[7 + stride2]) * m.BottomRight)) / m.Factor) + m.Offset;  
+		             ( (pSrc[8 + stride2]) * m.BottomRight)) / m.Factor + m.Offset;  
 		                 
 		                 if (nPixel<0) nPixel=0;  
 		                 if (nPixel>255) nPixel=255;  
 		                p[4+stride]=(byte)nPixel;  
 		               
-		               
-		               nPixel = ( (pSrc[0]  * m.TopLeft)      + 
-		             ( (pSrc[3]) * m.TopMid)     + 
-		             ( (pSrc[6]) *m.TopRight)    + 
-		             ( (pSrc[0 + stride])* m.MidLeft)    + 
-		             ( (pSrc[3 + stride]) * m.Pixel)   + 
-		             ( (pSrc[6 + stride]) * m.MidRight)   + 
-		             ( (pSrc[0 + stride2]) * m.BottomLeft) + 
-		             ( (pSrc[3 + stride2]) * m.BottomMid)   + 
-		             ( (pSrc[6 + stride2]) * m.BottomRight)) / m.Factor + m.Offset;  
+		               nPixel = ( (pSrc[3]  * m.TopLeft)      + 
+		             ( (pSrc[7]) * m.TopMid)     + 
+		             ( (pSrc[11]) *m.TopRight)    + 
+		             ( (pSrc[3 + stride])* m.MidLeft)    + 
+		             ( (pSrc[7 + stride]) * m.Pixel)   + 
+		             ( (pSrc[11 + stride]) * m.MidRight)   + 
+		             ( (pSrc[3 + stride2]) * m.BottomLeft) + 
+		             ( (pSrc[7 + stride2]) * m.BottomMid)   + 
+		             ( (pSrc[11 + stride2]) * m.BottomRight)) / m.Factor + m.Offset;  
 		                 
 		                 if (nPixel<0) nPixel=0;  
 		                 if (nPixel>255) nPixel=255;  
-		                p[3+stride]=(byte)nPixel;  
+		                p[7+stride]=(byte)nPixel;  
 		               
 		               
 		               
@@ -1049,6 +1069,7 @@ namespace WelroNex.Gfx.Utils{
 		      
 		  b.UnlockBits(bmData);  
 		  bSrc.UnlockBits(bmSrc);  
+		  bSrc.Dispose();
 		  
 		  return true;  
 		}

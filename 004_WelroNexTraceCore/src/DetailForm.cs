@@ -50,7 +50,7 @@ namespace WelroNex.TraceCore
         {
             // The second and third arguments are a Windows performance counter category and
             // counter name. F2 and F0 are .NET numeric formats with two and zero decimals.
-            availableItems.Add(new IoInfoItem("Memory", "Memory", "% Committed Bytes In Use", "F2", "%", 0.0001f));
+            availableItems.Add(new IoInfoItem("Memory", "Memory", "% Committed Bytes In Use", "F2", "%", 1.0f));
             availableItems.Add(new IoInfoItem("Memory", "Memory", "Available MBytes", "F2", "Mb", 1.0f));
             availableItems.Add(new IoInfoItem("Memory", "Memory", "Commit Limit", "F2", "Mb", 0.000001f));
             availableItems.Add(new IoInfoItem("Memory", "Memory", "Committed Bytes", "F2", "Mb", 0.000001f));
@@ -103,7 +103,7 @@ namespace WelroNex.TraceCore
             {
                 foreach (var item in availableItems)
                 {
-                    item.Calculate(new TimeSpan(timerUpdate.Interval/100));
+                    item.Calculate(TimeSpan.FromMilliseconds(timerUpdate.Interval));
                 }
             }
         }

@@ -326,6 +326,7 @@ namespace WelroNex.TraceCore
                         // 12–24 and upload spans 16–28.
                         g.DrawRectangle(penC, this.xOff + (i * this.xWidth) - (this.xWidth / 2) + 4, this.yOff - (Convert.ToSingle(this.statUpDataCur[i]) * k), this.xWidth - 4, Convert.ToSingle(this.statUpDataCur[i]) * k);
                         g.FillRectangle(this.brushADn, this.xOff + (i * this.xWidth) - (this.xWidth / 2) + 4, this.yOff - (Convert.ToSingle(this.statUpDataCur[i]) * k), this.xWidth - 4, Convert.ToSingle(this.statUpDataCur[i]) * k);
+                        penC.Dispose();
                         penC = new Pen(this.brushAUpCap, 0.1f);
                         g.DrawRectangle(penC, this.xOff + (i * this.xWidth) - (this.xWidth / 2), this.yOff - (Convert.ToSingle(this.statDlDataCur[i]) * k), this.xWidth - 4, Convert.ToSingle(this.statDlDataCur[i]) * k);
                         g.FillRectangle(this.brushAUp, this.xOff + (i * this.xWidth) - (this.xWidth / 2), this.yOff - (Convert.ToSingle(this.statDlDataCur[i]) * k), this.xWidth - 4, Convert.ToSingle(this.statDlDataCur[i]) * k);

@@ -38,6 +38,8 @@ namespace WelroNex.TraceCore
 				{
 					components.Dispose();
 				}
+				if (pc != null)
+					pc.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -231,8 +233,8 @@ namespace WelroNex.TraceCore
 			CounterId	= counterId;
 
 			Label	= label;
-			Value	= value;
 			Format	= format;
+			Value	= value;
 			Unit	= unit;
 			Desc  = desc;
 		}
@@ -359,7 +361,7 @@ namespace WelroNex.TraceCore
 				}
 				else
 				{
-					Value =  (float) pc.NextSample().RawValue  * multi; 
+					Value =  pc.NextValue()  * multi; 
 				}
 			}
 			catch

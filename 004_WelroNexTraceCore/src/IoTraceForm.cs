@@ -734,7 +734,9 @@ namespace WelroNex.TraceCore
 
 
 
-						gForm.DrawImageUnscaled(GaldeRioUtils.getAlphaImg((Image)(imgConnect.Clone()),(byte)connAlpha),0,0);
+						using (Image connect = (Image)imgConnect.Clone())
+						using (Image connectAlpha = GaldeRioUtils.getAlphaImg(connect,(byte)connAlpha))
+							gForm.DrawImageUnscaled(connectAlpha,0,0);
 					}
 					else
 					{
@@ -751,7 +753,10 @@ namespace WelroNex.TraceCore
 
 					if(bMinAni==true)
 					{
-						imgForm = new Bitmap(imgForm,(int)minAniSize.Width,(int)minAniSizeDest.Height);
+						Image frame = imgForm;
+						imgForm = new Bitmap(frame,(int)minAniSize.Width,(int)minAniSize.Height);
+						gForm.Dispose();
+						frame.Dispose();
 					}
 					
 					refresh();
@@ -1097,6 +1102,7 @@ namespace WelroNex.TraceCore
 					gAreaRaw.FillRectangle(brushADnCap,399,(float)(20-valUp/8),1,1);
 
 
+				imgAreaRaw.Dispose();
 				imgAreaRaw=new Bitmap(imgAreaBuffer);
 
 				if(gArea!=null)

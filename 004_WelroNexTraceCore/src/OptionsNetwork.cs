@@ -308,6 +308,10 @@ namespace WelroNex.TraceCore
                 }
                 catch { }
 
+                // Assigning Text fires TextChanged, so these lines also write the speeds back to
+                // preferences and the registry. They come first, so the placeholders below stay.
+                tbUpSpeed.Text = IoTracePreferences.upSpeed.ToString();
+                tbLineSpeed.Text = IoTracePreferences.lineSpeed.ToString();
                 // Setting Checked fires the CheckedChanged handlers, which write the registry and
                 // may put "AUTO" or "LOCKED" in the text boxes. Lock is set before auto because
                 // the auto handler finishes by re-running the lock handler, so the upload box ends
@@ -315,10 +319,6 @@ namespace WelroNex.TraceCore
                 cdLockSpeed.Checked = IoTracePreferences.bLockSpeed;
                 cdAutoSpeed.Checked = IoTracePreferences.bAutoSpeed;
                 cbCpuUpload.Checked = IoTracePreferences.bCpuUpload;
-                // Assigning Text fires TextChanged, so these lines also write the speeds back to
-                // preferences and the registry.
-                tbUpSpeed.Text = IoTracePreferences.upSpeed.ToString();
-                tbLineSpeed.Text = IoTracePreferences.lineSpeed.ToString();
 
          
             }
@@ -450,7 +450,7 @@ namespace WelroNex.TraceCore
 
             try
             {
-                if (tbLineSpeed.Text.ToLower() != "auto" && tbLineSpeed.Text.ToLower() != "locked")
+                if (tbUpSpeed.Text.ToLower() != "auto" && tbUpSpeed.Text.ToLower() != "locked")
                 {
                     IoTracePreferences.upSpeed = Convert.ToInt32(tbUpSpeed.Text);
                     IoRegistryProvider.rgTsfs.SetValue("upSpeed", tbUpSpeed.Text.ToString());

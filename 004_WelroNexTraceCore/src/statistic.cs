@@ -938,7 +938,7 @@ namespace WelroNex.TraceCore
                 for (int hour = 0; hour < 24; hour++)
                 {
                     DateTime hourStart = new DateTime(cd.Year, cd.Month, cd.Day, hour, 00, 00, 00);
-                    DateTime hourStop = new DateTime(cd.Year, cd.Month, cd.Day, hour, 59, 59, 00);
+                    DateTime hourStop = hourStart.AddHours(1);
 
                     int tmpDl = 0;
                     int tmpUp = 0;
@@ -950,10 +950,9 @@ namespace WelroNex.TraceCore
                         {
                             DateTime ts = new DateTime((long)tsData[i]);
 
-                            // A sample counts only if its ticks are strictly between the start and
-                            // stop of the bucket; each hour stops at hh:59:59, as days and months
-                            // stop at their last second.
-                            if (ts.Ticks > hourStart.Ticks && ts.Ticks < hourStop.Ticks)
+                            // A sample counts from the start of its bucket up to, but not including,
+                            // the start of the next one, as for days and months.
+                            if (ts.Ticks >= hourStart.Ticks && ts.Ticks < hourStop.Ticks)
                             {
                                 tmpDl += (int)dlData[i];
                                 tmpUp += (int)upData[i];
@@ -987,7 +986,7 @@ namespace WelroNex.TraceCore
                 for (int day = 1; day <= DateTime.DaysInMonth(cd.Year, cd.Month); day++)
                 {
                     DateTime dayStart = new DateTime(cd.Year, cd.Month, day);
-                    DateTime dayStop = new DateTime(cd.Year, cd.Month, day, 23, 59, 59, 00);
+                    DateTime dayStop = dayStart.AddDays(1);
 
                     int tmpDl = 0;
                     int tmpUp = 0;
@@ -997,7 +996,7 @@ namespace WelroNex.TraceCore
                         {
                             DateTime ts = new DateTime((long)tsData[i]);
 
-                            if (ts.Ticks > dayStart.Ticks && ts.Ticks < dayStop.Ticks)
+                            if (ts.Ticks >= dayStart.Ticks && ts.Ticks < dayStop.Ticks)
                             {
                                 tmpDl += (int)dlData[i];
                                 tmpUp += (int)upData[i];
@@ -1027,7 +1026,7 @@ namespace WelroNex.TraceCore
                     Console.WriteLine(month);
 
                     DateTime monthStart = new DateTime(cd.Year, month+1, 1);
-                    DateTime monthStop = new DateTime(cd.Year, month+1, DateTime.DaysInMonth(cd.Year, month+1), 23, 59, 59, 00);
+                    DateTime monthStop = monthStart.AddMonths(1);
 
                     int tmpDl = 0;
                     int tmpUp = 0;
@@ -1037,7 +1036,7 @@ namespace WelroNex.TraceCore
                         {
                             DateTime ts = new DateTime((long)tsData[i]);
 
-                            if (ts.Ticks > monthStart.Ticks && ts.Ticks < monthStop.Ticks)
+                            if (ts.Ticks >= monthStart.Ticks && ts.Ticks < monthStop.Ticks)
                             {
                                 tmpDl += (int)dlData[i];
                                 tmpUp += (int)upData[i];

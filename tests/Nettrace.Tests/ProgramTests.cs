@@ -91,7 +91,12 @@ public class ProgramTests : IClassFixture<StartedProgram>
 	[Fact]
 	public void AutoAndLockBoxesShowPlaceholdersAndSaveTheirState()
 	{
+		IoTracePreferences.bAutoSpeed = true;
+		IoTracePreferences.bLockSpeed = true;
 		OptionsNetwork page = new OptionsNetwork();
+		Assert.Equal("AUTO", page.tbLineSpeed.Text);
+		Assert.Equal("LOCKED", page.tbUpSpeed.Text);
+
 		CheckBox auto = Find<CheckBox>(page, "cdAutoSpeed");
 		CheckBox lockSpeed = Find<CheckBox>(page, "cdLockSpeed");
 
@@ -270,7 +275,11 @@ public class StatisticTests
 			"not a sample",
 			At(3, 10, 14, 0, 30) + "d77",
 			At(3, 11, 9, 0, 30) + "d-50u5",
-			At(7, 1, 12, 0, 0) + "d1000u100" });
+			At(7, 1, 12, 0, 0) + "d1000u100",
+			// The last second of an hour, a day and a month.
+			At(3, 10, 15, 59, 59) + "d7u0",
+			At(3, 12, 23, 59, 59) + "d5u0",
+			At(4, 30, 23, 59, 59) + "d9u0" });
 		Statistic.file = log;
 		Statistic statistic = new Statistic();
 		IoAniChart chart = (IoAniChart)statistic.Controls.Find("ioAniChart1", true)[0];
@@ -282,18 +291,21 @@ public class StatisticTests
 		Statistic.cd = new DateTime(2026, 3, 10);
 
 		month.Checked = true;
-		Assert.Equal(300, chart.StatDlData[9]);
+		Assert.Equal(307, chart.StatDlData[9]);
 		Assert.Equal(0, chart.StatDlData[10]);
 		Assert.Equal(5, chart.StatUpData[10]);
+		Assert.Equal(5, chart.StatDlData[11]);
 
 		day.Checked = true;
 		Assert.Equal(300, chart.StatDlData[13]);
 		Assert.Equal(30, chart.StatUpData[13]);
 		Assert.Equal(0, chart.StatDlData[14]);
+		Assert.Equal(7, chart.StatDlData[15]);
 
 		year.Checked = true;
-		Assert.Equal(300, chart.StatDlData[2]);
+		Assert.Equal(312, chart.StatDlData[2]);
 		Assert.Equal(1000, chart.StatDlData[6]);
 		Assert.Equal(100, chart.StatUpData[6]);
+		Assert.Equal(9, chart.StatDlData[3]);
 	}
 }

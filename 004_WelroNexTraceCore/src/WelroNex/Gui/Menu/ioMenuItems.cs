@@ -225,7 +225,7 @@ namespace WelroNex.Gui.Menu
 			// any text or icon is drawn.
 			if ( isCloseBtn == true )
 			{
-				e.Graphics.FillRectangle( new SolidBrush( SystemColors.Menu ), e.Bounds);
+				e.Graphics.FillRectangle( SystemBrushes.Menu, e.Bounds);
 				e.Graphics.DrawImage    (IoTraceForm.iconProvider.imgHead, e.Bounds );
 
 				e.Graphics.DrawImageUnscaled    (IoTraceForm.iconProvider.imgTitle, 2,0 );
@@ -323,6 +323,7 @@ namespace WelroNex.Gui.Menu
 			{
 				e.Graphics.DrawImage(imgCommand, e.Bounds.Left+4,e.Bounds.Top+2,14,14);
 			}
+			_brushSelected.Dispose();
 
 			
 		}

@@ -39,6 +39,9 @@ namespace WelroNex.Nettrace
 				}
 			}
 
+			// The field is reused for the next name, so this handle is closed now rather than
+			// whenever the collector gets to it.
+			s_MutexOld.Close();
 			s_MutexOld = new Mutex(true, "io_on05");
 			isMine = s_MutexOld.WaitOne(0, false);
 			if (!isMine)

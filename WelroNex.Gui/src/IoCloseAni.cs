@@ -112,7 +112,7 @@ namespace WelroNex.Gui
 
                 // Ripple amplitude grows as the countdown runs; with dur 20 and ia 15 the
                 // displacement is 5 pixels.
-                int nWave = ((dur - ia) / 1);
+                int nWave = dur - ia;
 
                 Water(bitmap, (short)nWave, aa);
 

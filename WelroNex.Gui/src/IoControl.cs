@@ -481,7 +481,7 @@ namespace WelroNex.Gui
                     bmpBkg.Dispose();
 
                 
-                float a = (float)aniHover;
+                float a = aniHover;
 
                     // Hover Animation
                     if (a > 2 || isDefault)
@@ -493,11 +493,11 @@ namespace WelroNex.Gui
                         {
                             // Matrix33 scales the alpha channel. An aniHover of 255 gives 1.0
                             // (fully opaque), and 128 gives about 0.5.
-                            cm.Matrix33 = (float)((float)a / 255.0f);
+                            cm.Matrix33 = a / 255.0f;
                         }
                         else
                         {
-                            cm.Matrix33 = (float)((float)aniDefault / 255.0f);
+                            cm.Matrix33 = aniDefault / 255.0f;
                         }
                         ia.SetColorMatrix(cm);
                         Rectangle border = new Rectangle(0, 0, w,h);
@@ -529,11 +529,11 @@ namespace WelroNex.Gui
                 {
                     if (aniHover != aniHoverMin)
                     {
-                        cm.Matrix33 = (float)((float)aniHover / 255.0f);
+                        cm.Matrix33 = aniHover / 255.0f;
                     }
                     else
                     {
-                        cm.Matrix33 = (float)((float)aniDefault / 255.0f);
+                        cm.Matrix33 = aniDefault / 255.0f;
                     }
                     ia.SetColorMatrix(cm);
                     Rectangle border = new Rectangle(1, 1, w, h);
@@ -612,7 +612,7 @@ namespace WelroNex.Gui
                 }
                 else
                 {
-                    Point textPos = (Point)LabelPosition(bmpText.Width, bmpText.Height);
+                    Point textPos = LabelPosition(bmpText.Width, bmpText.Height);
                     g.DrawImage(bmpText, selected ? textPos.X + 1 : textPos.X, selected ? textPos.Y + 1 : textPos.Y);
                     
                 }
@@ -711,7 +711,7 @@ namespace WelroNex.Gui
                 {
                     g1.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
                      Brush blackBrush = new SolidBrush(ColorTextDefault());
-                    Point textPos = (Point)LabelPosition((int)size.Width, (int)size.Height);
+                    Point textPos = LabelPosition((int)size.Width, (int)size.Height);
                     textPos.Y += 1;
                     g1.DrawString(label, FontDefault(), blackBrush, selected ? textPos.X + 1 : textPos.X, selected ? textPos.Y + 1 : textPos.Y);
                     blackBrush.Dispose();

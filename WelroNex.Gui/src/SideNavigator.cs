@@ -85,7 +85,7 @@ namespace WelroNex.Gui
 
                         for (int i = 0; i < b.Length; i++)
                         {
-                            Type t = (System.Type)b[i];
+                            Type t = b[i];
                             if (t.IsClass == true && t.IsNotPublic == false)
                             {
                                 if (t.Name.Contains("_Nav") || t.Name.Contains("_Main"))
@@ -215,7 +215,7 @@ namespace WelroNex.Gui
          */
         private void ioPageHeader1_DoubleClick(object sender, EventArgs e)
         {
-            ((Form)Application.OpenForms[0]).WindowState = FormWindowState.Normal;
+            Application.OpenForms[0].WindowState = FormWindowState.Normal;
         }
 
         private void pictureBox1_Paint(object sender, PaintEventArgs e)

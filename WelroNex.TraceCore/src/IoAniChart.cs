@@ -163,7 +163,7 @@ namespace WelroNex.TraceCore
                     {
                         float posS = (float)Convert.ToDouble(this.statDlDataCur[i]);
                         float posEnd = (float)Convert.ToDouble(this.StatDlData[i]);
-                        this.statDlDataCur[i] = (float)IoAniUtils.smoothMoveF(posS, posEnd, this.interpolation);
+                        this.statDlDataCur[i] = IoAniUtils.smoothMoveF(posS, posEnd, this.interpolation);
                         // Below one the value is snapped to zero, so a bar falling to zero ends
                         // exactly there rather than resting on a fraction that leaves a thin
                         // sliver.
@@ -177,7 +177,7 @@ namespace WelroNex.TraceCore
                     {
                         float posS = (float)Convert.ToDouble(this.statUpDataCur[i]);
                         float posEnd = (float)Convert.ToDouble(this.StatUpData[i]);
-                        this.statUpDataCur[i] = (float)IoAniUtils.smoothMoveF(posS, posEnd, this.interpolation);
+                        this.statUpDataCur[i] = IoAniUtils.smoothMoveF(posS, posEnd, this.interpolation);
                         if (Convert.ToDouble(this.statUpDataCur[i]) < 1)
                         {
                             this.statUpDataCur[i] = 0;

@@ -351,7 +351,7 @@ namespace WelroNex.TraceCore
 
 					CounterSample cs = pc.NextSample();
 
-					valueNew = (float) cs.RawValue;
+					valueNew = cs.RawValue;
 
 					if ( valueOld < 0 )
 						valueOld    = valueNew;

@@ -1073,7 +1073,7 @@ namespace WelroNex.TraceCore
 				if(areaMode==1)
 				{
 					gAreaRaw.InterpolationMode = InterpolationMode.HighQualityBicubic;
-					gAreaRaw.DrawImage((Image)imgAreaRaw,
+					gAreaRaw.DrawImage(imgAreaRaw,
 						new Rectangle(0,0,399, 20),
 						new Rectangle(4,0, 396, 20),
 						GraphicsUnit.Pixel);
@@ -1082,14 +1082,14 @@ namespace WelroNex.TraceCore
 				else if(areaMode==2)
 				{
 					gAreaRaw.InterpolationMode = InterpolationMode.Bilinear;
-					gAreaRaw.DrawImage((Image)imgAreaRaw,
+					gAreaRaw.DrawImage(imgAreaRaw,
 						0,0,399, 20);
 				}
 
 				else{
 
 					gAreaRaw.InterpolationMode = InterpolationMode.NearestNeighbor;
-					gAreaRaw.DrawImage((Image)imgAreaRaw,
+					gAreaRaw.DrawImage(imgAreaRaw,
 						-1,0,400, 20);
 				}
 
@@ -1120,7 +1120,7 @@ namespace WelroNex.TraceCore
 				gArea.InterpolationMode = InterpolationMode.HighQualityBicubic;
 				// Shows the last timeScale1 × 2 columns squeezed into 135 px. Example: timeScale
 				// 100 gives timeScale1 148, so 296 columns.
-				gArea.DrawImage((Image)imgAreaBuffer,
+				gArea.DrawImage(imgAreaBuffer,
 					new Rectangle(0,0,
 					135, 20),
 					400-(timeScale1*2),0,
@@ -1223,7 +1223,7 @@ namespace WelroNex.TraceCore
 
 				// Maps 0–135 px onto 0–200 columns, clamped to 2–200. Example: 135 gives 200, the
 				// whole 400 px history.
-				timeScale1 = (int)((float)((float)timeScale/(float)135)*200f);
+				timeScale1 = (int)((float)timeScale/135*200f);
 
 				if(timeScale1>200){timeScale1=200;}
 				if(timeScale1<2){timeScale1=2;}

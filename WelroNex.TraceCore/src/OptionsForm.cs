@@ -62,7 +62,7 @@ namespace WelroNex.TraceCore
 				
 				// The slider runs 1 to 100, while the preference takes a fraction, so a stored 55
 				// becomes 0.55.
-				GaldeRioPreferences.formAniQuality = (float) (tbFormAniQuality.Value / 100);
+				GaldeRioPreferences.formAniQuality = tbFormAniQuality.Value / 100;
 				// The duration slider runs 10 to 60; the fraction is dropped, so 15.7 becomes 15.
 				GaldeRioPreferences.formAniDur = (int) tbFormAniDur.Value;
 				GaldeRioPreferences.formAniAA = cbFormAniAA.Checked;

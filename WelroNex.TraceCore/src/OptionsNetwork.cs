@@ -265,7 +265,7 @@ namespace WelroNex.TraceCore
 
                 // The default of 0 selects the first adapter when nothing has been saved.
                 int adpterSel = Convert.ToInt32(IoRegistry.Load("adapter",0));
-                trackBarRefresh.Value = (float)IoTracePreferences.refreshSpeed;
+                trackBarRefresh.Value = IoTracePreferences.refreshSpeed;
                 try
                 {
                     if (IoTraceForm.adapters.Length == 0)

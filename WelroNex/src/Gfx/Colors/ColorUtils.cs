@@ -43,7 +43,7 @@ namespace WelroNex.Gfx.Colors
             set
             {
                 //This property must be between [0,1]
-                s = (float)Math.Max(Math.Min(1, value), 0);
+                s = Math.Max(Math.Min(1, value), 0);
             }
         }
         /// <summary>
@@ -57,7 +57,7 @@ namespace WelroNex.Gfx.Colors
             }
             set
             {
-                l = (float)Math.Max(Math.Min(1, value), 0);
+                l = Math.Max(Math.Min(1, value), 0);
             }
         }
 

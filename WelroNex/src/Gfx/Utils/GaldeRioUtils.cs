@@ -457,7 +457,7 @@ namespace WelroNex.Gfx.Utils{
 			unsafe {
 				
 				uint sat    = (byte)value;
-				uint satInv = (uint)(100-sat);
+				uint satInv = 100-sat;
 				
 				
 				for (int y = 0; y < bmpTmp.Height; y++) {
@@ -494,7 +494,7 @@ namespace WelroNex.Gfx.Utils{
 			
 		
 			
-			int h1   = (int)((float)h/2.5f);
+			int h1   = (int)(h/2.5f);
 			int h2   = h-h1;
 			
 			Bitmap bmpGradTop = createGradient(c11,c12,h1);

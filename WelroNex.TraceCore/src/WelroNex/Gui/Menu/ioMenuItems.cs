@@ -31,7 +31,7 @@ namespace WelroNex.Gui.Menu
 		SolidBrush brushFontGroup = new SolidBrush(Color.White);
 		SolidBrush brushGroup = new SolidBrush( Color.LightSteelBlue );
 		
-		Pen penSeperator = new Pen((Brush)new SolidBrush(Color.LightSteelBlue),1);
+		Pen penSeperator = new Pen(new SolidBrush(Color.LightSteelBlue),1);
 		
 
 		public ioMenuItems(ContextMenu cntxMnu, Image[] _icons)
@@ -272,9 +272,9 @@ namespace WelroNex.Gui.Menu
 			// Selected text is drawn before the highlight image, so that image is painted over it.
 			if ( isSelected == true && mnu.Enabled ==true )
 			{
-				e.Graphics.DrawString(cmd               , font, (Brush)brushFontSel, e.Bounds.Left,e.Bounds.Top+2);
+				e.Graphics.DrawString(cmd               , font, brushFontSel, e.Bounds.Left,e.Bounds.Top+2);
 				if ( cmdParam.Length > 0 )
-					e.Graphics.DrawString(cmdParam          , fontRed, (Brush)brushFontRed, e.Bounds.Left+85,e.Bounds.Top+2);
+					e.Graphics.DrawString(cmdParam          , fontRed, brushFontRed, e.Bounds.Left+85,e.Bounds.Top+2);
 			}
 
 			if ( isSelected == true && mnu.Text != " " )
@@ -283,7 +283,7 @@ namespace WelroNex.Gui.Menu
 			}
 			else
 			{
-				e.Graphics.FillRectangle( (Brush)_brushSelected, e.Bounds);
+				e.Graphics.FillRectangle( _brushSelected, e.Bounds);
 			}
 
 			//
@@ -305,16 +305,16 @@ namespace WelroNex.Gui.Menu
 				// height.
 				if ( isSelected == false  && mnu.Enabled == true)
 				{
-					e.Graphics.DrawString(cmd               , font, (Brush)brushFont, e.Bounds.Left,e.Bounds.Top+2);
+					e.Graphics.DrawString(cmd               , font, brushFont, e.Bounds.Left,e.Bounds.Top+2);
 					if ( cmdParam.Length > 0 )
-						e.Graphics.DrawString(cmdParam          , fontRed, (Brush)brushFontRed, e.Bounds.Left+85,e.Bounds.Top+2);
+						e.Graphics.DrawString(cmdParam          , fontRed, brushFontRed, e.Bounds.Left+85,e.Bounds.Top+2);
 				}
 
 				if ( isHeader == true )
 				{
 					// Headers reuse cmd with its six-space padding, so the -15 offset moves the
 					// smaller bold text back toward the left edge.
-					e.Graphics.DrawString(cmd               , fontGroup , (Brush)brushFontGroup, e.Bounds.Left+-15,e.Bounds.Top);
+					e.Graphics.DrawString(cmd               , fontGroup , brushFontGroup, e.Bounds.Left+-15,e.Bounds.Top);
 				}
 			}
 

@@ -349,7 +349,7 @@ namespace WelroNex.TraceCore
                         this.drawTextOut(g, this.statTsData[i].ToString(), verdana6, this.brushWh, new System.Drawing.Point(this.xOff + (i * this.xWidth) - (this.xWidth / 2), this.yOff + 2 + daySwitch));
                         // In the day view only, indices 0–11 get AM and 12 and above get PM. The
                         // tag is added only beside single-character labels.
-                        if (this.sID == 1)
+                        if (this.sID == IoAniChart.csDAY)
                         {
                             strBlock = "AM";
                             if (i > 11)

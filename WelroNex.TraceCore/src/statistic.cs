@@ -56,7 +56,7 @@ namespace WelroNex.TraceCore
         private static ArrayList statUpData = new ArrayList();
         private static ArrayList statTsData = new ArrayList();
 
-        private uint sID = 1;
+        private uint sID = csDAY;
 
         private string[] sMonths    = new string[12] {"Jan", "Feb", "Mar", "Apr", "May", "Jun", "Jul", "Aug", "Sep", "Oct", "Nov", "Dec"};
         private string[] sMonthsFull = new string[12] {"January", "February", "March", "April", "May", "June", "July", "August", "September", "October", "November", "December"};
@@ -927,7 +927,7 @@ namespace WelroNex.TraceCore
         }
         public void getStatData()
         {
-            if (sID == 1)
+            if (sID == csDAY)
             {
                 statDlData.Clear();
                 statUpData.Clear();
@@ -975,7 +975,7 @@ namespace WelroNex.TraceCore
 
                 Console.WriteLine("time needed: " + (d1 - d3));
             }
-            else if (sID == 2)
+            else if (sID == csMONTH)
             {
                 statDlData.Clear();
                 statUpData.Clear();
@@ -1015,7 +1015,7 @@ namespace WelroNex.TraceCore
                 }
             }
 
-            else if (sID == 3)
+            else if (sID == csYEAR)
             {
                 statDlData.Clear();
                 statUpData.Clear();
@@ -1196,19 +1196,19 @@ namespace WelroNex.TraceCore
         }
         private void rbYear_CheckedChanged(object sender, EventArgs e)
         {
-            sID = 3;
+            sID = csYEAR;
             drawStat();
         }
 
         private void rbMonth_CheckedChanged(object sender, EventArgs e)
         {
-            sID = 2;
+            sID = csMONTH;
             drawStat();
         }
 
         private void rbDay_CheckedChanged(object sender, EventArgs e)
         {
-            sID = 1;
+            sID = csDAY;
             drawStat();
         }
 

@@ -274,7 +274,7 @@ namespace WelroNex.TraceCore
 			this.tbFormAniQuality.Image = null;
 			this.tbFormAniQuality.InvokeParent = false;
 			this.tbFormAniQuality.Label = "";
-			this.tbFormAniQuality.LabelDisplay = default(WelroNex.Gui.LABELDISPLAY);
+			this.tbFormAniQuality.LabelDisplay = WelroNex.Gui.LABELDISPLAY.TEXT;
 			this.tbFormAniQuality.LabelStrings = new[] {
 					"Very Low",
 					"Low",
@@ -316,7 +316,7 @@ namespace WelroNex.TraceCore
 			this.tbFormAniDur.Image = null;
 			this.tbFormAniDur.InvokeParent = false;
 			this.tbFormAniDur.Label = "";
-			this.tbFormAniDur.LabelDisplay = default(WelroNex.Gui.LABELDISPLAY);
+			this.tbFormAniDur.LabelDisplay = WelroNex.Gui.LABELDISPLAY.TEXT;
 			this.tbFormAniDur.LabelStrings = new[] {
 					"0.5 sec",
 					"1 sec",

@@ -28,7 +28,7 @@ namespace WelroNex.TraceCore
 		private static bool bConnecting = true;
 		private double upVal = 0;
 		private double dnVal = 0;
-		private double iCurIdle = 0;
+		private double iCurCpu = 0;
 		public static ioMenuIconProvider iconProvider = null;
 		public static NetworkMonitor monitor = null;
 		public static NetworkAdapter adapter = null;
@@ -39,7 +39,7 @@ namespace WelroNex.TraceCore
 		private IoCoreLink ioSysCore;
 		private Image icoImg;
 		private Bitmap bmp;
-		private double curIdle = 0;
+		private double curCpu = 0;
 
 		public static bool bStartUp = false;
 
@@ -475,8 +475,8 @@ namespace WelroNex.TraceCore
 				}
 
 			}
-			// iCurIdle eases toward the latest sample from timerPrc_Tick.
-			iCurIdle = smoothMove1(iCurIdle,curIdle);
+			// iCurCpu eases toward the latest sample from timerPrc_Tick.
+			iCurCpu = smoothMove1(iCurCpu,curCpu);
 
 			// When no animation runs, this timer draws; otherwise timerAni does. Exactly one of
 			// them draws at a time.
@@ -491,7 +491,7 @@ namespace WelroNex.TraceCore
 		{
 			if(ioSysCore!=null)
 			{
-				curIdle=ioSysCore.getCpuIdleSimple();
+				curCpu=ioSysCore.getCpuUsageSimple();
 				return;
 			}
 			System.Console.WriteLine("core null");
@@ -578,7 +578,7 @@ namespace WelroNex.TraceCore
 
 			bmpGraph.FillRectangle(brushIconDnUp,0,16-Convert.ToInt32(valDn*0.1),8,  Convert.ToInt32(valDn*0.1));
 			bmpGraph.FillRectangle(brushIconDnUp,8,16-Convert.ToInt32(valUp*0.1),8, Convert.ToInt32(valUp*0.1));
-			bmpGraph.FillRectangle(brushIconCpu,0,16-(float)((iCurIdle*0.2)*0.16),16, (float)((iCurIdle*0.2)*0.16));
+			bmpGraph.FillRectangle(brushIconCpu,0,16-(float)((iCurCpu*0.2)*0.16),16, (float)((iCurCpu*0.2)*0.16));
 
 			IntPtr ptr = bmp.GetHicon();
 			System.Drawing.Icon iconPtr = System.Drawing.Icon.FromHandle(ptr);
@@ -969,9 +969,9 @@ namespace WelroNex.TraceCore
 				sValUp = String.Format("{0:0.0} Kb/s",adapter.UploadSpeedKbps);
 			}
 
-			// iCurIdle × 0.2 is shown as CPU percent. Example: 250 gives 50.00 %. The tray icon
+			// iCurCpu × 0.2 is shown as CPU percent. Example: 250 gives 50.00 %. The tray icon
 			// and graph use the same scale.
-			sValCpu = String.Format("{0:n} %",(Math.Round(iCurIdle*0.2,2)));	
+			sValCpu = String.Format("{0:n} %",(Math.Round(iCurCpu*0.2,2)));	
 
 			if(imgUpDnTxt!=null)
 				imgUpDnTxt.Dispose();
@@ -1093,9 +1093,9 @@ namespace WelroNex.TraceCore
 						-1,0,400, 20);
 				}
 
-					gAreaRaw.FillRectangle(brushACp,399,(float)(((double)(20-(iCurIdle*0.2)*0.2))),1,(float)((double)(iCurIdle*0.2)*0.2));
+					gAreaRaw.FillRectangle(brushACp,399,(float)(((double)(20-(iCurCpu*0.2)*0.2))),1,(float)((double)(iCurCpu*0.2)*0.2));
 
-					gAreaRaw.FillRectangle(brushACpCap,399,(float)((20-(iCurIdle*0.2)*0.2)),1,1);
+					gAreaRaw.FillRectangle(brushACpCap,399,(float)((20-(iCurCpu*0.2)*0.2)),1,1);
 					gAreaRaw.FillRectangle(brushAUp,399,(float)(20-valDn/8),1,(float)valDn/8);
 					gAreaRaw.FillRectangle(brushAUpCap,399,(float)(20-valDn/8),1,1);
 					gAreaRaw.FillRectangle(brushADn,399,(float)(20-valUp/8),1,(float)valUp/8);

@@ -248,7 +248,7 @@ public class MonitorTests
 		for (int i = 0; i < 4; i++)
 		{
 			Thread.Sleep(500);
-			double value = core.getCpuIdleSimple();
+			double value = core.getCpuUsageSimple();
 			Assert.InRange(value, 0, 500);
 			max = Math.Max(max, value);
 		}

@@ -22,7 +22,7 @@ namespace WelroNex.SystemCore
 		/// The processor's busy time since the previous call, as milliseconds of one interval
 		/// (0..interval). With a 500 ms interval, 250 is 50 %.
 		/// </summary>
-		public double getCpuIdleSimple()
+		public double getCpuUsageSimple()
 		{
 			double busy = pc.NextValue() / 100.0 * interval;
 
